@@ -1381,7 +1381,7 @@ namespace SaleSystemDemo
             // Set after the other fields and before the callbacks. The request goes out only at
             // startAsyncExchange.
             cReversal.acquireManagerPwd("123456");
-            ST_Reversal_Callback_Func ReversalCallBacks = new ST_Reversal_Callback_Func();
+            ReversalCallBacks = new ST_Reversal_Callback_Func();
 
             ReversalCallBacks.onError = new Func_onReversalError(HandleReversalError);
             ReversalCallBacks.onResult = new Func_onReversalResult(HandleReversalResult);
