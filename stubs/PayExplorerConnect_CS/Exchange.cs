@@ -53,7 +53,7 @@ namespace PayExplorerConnect_CS
             {
                 throw new ExchangeException(-3, "The enabled connection method is not available");
             }
-            String address;
+            String address, lanIp = Settings.Get("lanIp"), sn = Settings.Get("sn"), remembered = Settings.Get("remembered");
             if (source.lanAddress.Length > 0)
             {
                 address = source.lanAddress;
@@ -63,18 +63,18 @@ namespace PayExplorerConnect_CS
                 address = FindSn(source.destinationSn);
                 request["serviceId"] = source.destinationServiceId;
             }
-            else if (Settings.Get("lanIp").Length > 0)
+            else if (lanIp.Length > 0)
             {
-                address = Settings.Get("lanIp") + ":" + Settings.Get("lanPort");
+                address = lanIp + ":" + Settings.Get("lanPort");
             }
-            else if (Settings.Get("sn").Length > 0)
+            else if (sn.Length > 0)
             {
-                address = FindSn(Settings.Get("sn"));
+                address = FindSn(sn);
                 request["serviceId"] = Settings.Get("serviceId");
             }
-            else if (Settings.Get("remembered").Length > 0)
+            else if (remembered.Length > 0)
             {
-                address = Settings.Get("remembered");
+                address = remembered;
             }
             else
             {
@@ -82,10 +82,10 @@ namespace PayExplorerConnect_CS
             }
             if (Settings.AccessList().Count > 0)
             {
-                String sn = Discover(address).sn;
-                if (!Settings.Listed(sn))
+                String terminalSn = Discover(address).sn;
+                if (!Settings.Listed(terminalSn))
                 {
-                    throw new ExchangeException(-2, "Terminal " + sn + " is not on the access list");
+                    throw new ExchangeException(-2, "Terminal " + terminalSn + " is not on the access list");
                 }
             }
             return address;
