@@ -29,10 +29,11 @@ namespace SaleSystemDemo
         private void ListBoxAddress_SelectedIndexChanged(object sender, EventArgs e)
         {
             String address = (String)listBoxAddress.SelectedItem;
-            if (address != null && address.LastIndexOf(':') >= 0)
+            int colon = address == null ? -1 : address.LastIndexOf(':');
+            if (colon >= 0)
             {
-                textBoxIp.Text = address.Substring(0, address.LastIndexOf(':'));
-                textBoxPort.Text = address.Substring(address.LastIndexOf(':') + 1);
+                textBoxIp.Text = address.Substring(0, colon);
+                textBoxPort.Text = address.Substring(colon + 1);
             }
         }
 
