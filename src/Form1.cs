@@ -1305,9 +1305,7 @@ namespace SaleSystemDemo
             ShowAllMembers(richTextBoxSend, strLog);
 
             CRefund cRefund = new CRefund();
-            // The amount sent here is set on its own line and is independent of the text shown in
-            // the send box above.
-            cRefund.totalAmount("2.09");
+            cRefund.totalAmount("0.09");
             cRefund.transactionReference(transactionReference);
             cRefund.currency(ISO4217ActiveCurrency.USD);
             cRefund.gratuity("10");
@@ -1834,7 +1832,7 @@ namespace SaleSystemDemo
                 {
                     text = "MNAME:" + g_PaymentResult.merchantIdentificationName + "\n";
                     WriteStringToStream(ref outputStream, ref iOffset, text);
-                    text = "TERMINAL ID:" + g_PaymentResult.issuerReferenceData + "\n";
+                    text = "TERMINAL ID:" + g_PaymentResult.poiIdentificationId + "\n";
                     WriteStringToStream(ref outputStream, ref iOffset, text);
                     text = "------------------------------\n";
                     WriteStringToStream(ref outputStream, ref iOffset, text);

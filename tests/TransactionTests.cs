@@ -59,7 +59,7 @@ namespace SaleSystemDemo.Tests
 
                 Assert.Contains("refundResult:", shown);
                 Assert.Contains("response:Success", shown);
-                Assert.Contains("totalAmount:2.09", shown);
+                Assert.Contains("totalAmount:0.09", shown);
             }
         }
 
@@ -128,7 +128,7 @@ namespace SaleSystemDemo.Tests
                 Assert.Contains("transTotals:totalAmount:5.98\ntransTotals:totalNum:2", shown);
                 Assert.Contains("fees:amount:2\nfees:label:1\nfees:amount:4\nfees:label:2", shown);
                 Assert.Contains("valueAddedTax:amount:2\nvalueAddedTax:label:1\nvalueAddedTax:amount:4\nvalueAddedTax:label:2", shown);
-                Assert.Contains("transTotals:totalAmount:2.09\ntransTotals:totalNum:1", shown);
+                Assert.Contains("transTotals:totalAmount:0.09\ntransTotals:totalNum:1", shown);
 
                 shown = UI.Click(form, "buttonReconciliation");
                 Assert.Contains("transTotalsSets:", shown);
