@@ -57,7 +57,7 @@ namespace SaleSystemDemo
         public ST_Reconciliation_Callback_Func ReconciliationCallBacks;
         public ST_NFCTag_Callback_Func NFCTagCallBacks;
         public ST_DiscoverDeviceInfo_Callback_Func DiscoverDeviceInfoCallBacks;
-        public ST_TerminalServiceInfo_Callback_Func TerminalServiceInfoInfoCallBacks;
+        public ST_TerminalServiceInfo_Callback_Func TerminalServiceInfoCallBacks;
         /// <summary>
         /// Creates the settings manager used by every discovery, destination and access-list
         /// button. Terminal event notifications are routed to HandleEventToNotifyResult from the
@@ -913,8 +913,8 @@ namespace SaleSystemDemo
             // Same pattern as VAT: two fee entries with amount and label "1" and "2", with the
             // count passed alongside the array.
             DetailedAmount[] fees = new DetailedAmount[10];
-            int feePatchCounter = 2;
-            for (int i = 0; i < feePatchCounter; i++)
+            int feesCounter = 2;
+            for (int i = 0; i < feesCounter; i++)
             {
                 fees[i].amount = String.Format("{0}", i + 1);
                 fees[i].label = String.Format("{0}", i + 1);
@@ -981,7 +981,7 @@ namespace SaleSystemDemo
             cPayment.runInBackground(true);
 
             cPayment.valueAddedTax(valueAddedTax, valueAddedTaxCounter);
-            cPayment.fees(fees, feePatchCounter);
+            cPayment.fees(fees, feesCounter);
 
             cPayment.additionalSaleData("Additional Data");
             cPayment.additionalSaleData1("Additional Data1");
@@ -1094,8 +1094,8 @@ namespace SaleSystemDemo
             }
 
             DetailedAmount[] fees = new DetailedAmount[10];
-            int feePatchCounter = 2;
-            for (int i = 0; i < feePatchCounter; i++)
+            int feesCounter = 2;
+            for (int i = 0; i < feesCounter; i++)
             {
                 fees[i].label = "12";
             }
@@ -1895,9 +1895,9 @@ namespace SaleSystemDemo
         {
             // Results come through onFuncCallbackTerminalServiceInfo and replace
             // terminalServiceList, which ButtonDefautSN and Service Payment search.
-            this.TerminalServiceInfoInfoCallBacks = new ST_TerminalServiceInfo_Callback_Func();
-            this.TerminalServiceInfoInfoCallBacks.onTerminalServiceInfo = new Func_Callback_TerminalServiceInfo(onFuncCallbackTerminalServiceInfo); ;
-            this.RetailerSettingManager.showAllService(this.TerminalServiceInfoInfoCallBacks);
+            this.TerminalServiceInfoCallBacks = new ST_TerminalServiceInfo_Callback_Func();
+            this.TerminalServiceInfoCallBacks.onTerminalServiceInfo = new Func_Callback_TerminalServiceInfo(onFuncCallbackTerminalServiceInfo); ;
+            this.RetailerSettingManager.showAllService(this.TerminalServiceInfoCallBacks);
         }
         private void ButtonServicePayment_Click(object sender, EventArgs e)
         {
