@@ -1813,7 +1813,6 @@ namespace SaleSystemDemo
             Int32 iOffset = 0;
             try
             {
-                System.Text.Encoding gbk = System.Text.Encoding.GetEncoding("GBK");
                 // The escape sequences are written as raw bytes ahead of the text, so the order of
                 // writes is the order the printer receives them.
                 outputStream.Write(escCmd.RESET, iOffset, escCmd.RESET.Length);
@@ -1882,7 +1881,7 @@ namespace SaleSystemDemo
             // Each click replaces the stored callback set. Results come through
             // onFuncCallbackDiscoverDeviceInfo and replace deviceInfoList.
             this.DiscoverDeviceInfoCallBacks = new ST_DiscoverDeviceInfo_Callback_Func();
-            this.DiscoverDeviceInfoCallBacks.onDiscoverDeviceInfo = new Func_Callback_DiscoverDeviceInfo(onFuncCallbackDiscoverDeviceInfo); ;
+            this.DiscoverDeviceInfoCallBacks.onDiscoverDeviceInfo = new Func_Callback_DiscoverDeviceInfo(onFuncCallbackDiscoverDeviceInfo);
             this.RetailerSettingManager.startDiscoverServices(this.DiscoverDeviceInfoCallBacks);
         }
 
@@ -1896,7 +1895,7 @@ namespace SaleSystemDemo
             // Results come through onFuncCallbackTerminalServiceInfo and replace
             // terminalServiceList, which ButtonDefautSN and Service Payment search.
             this.TerminalServiceInfoCallBacks = new ST_TerminalServiceInfo_Callback_Func();
-            this.TerminalServiceInfoCallBacks.onTerminalServiceInfo = new Func_Callback_TerminalServiceInfo(onFuncCallbackTerminalServiceInfo); ;
+            this.TerminalServiceInfoCallBacks.onTerminalServiceInfo = new Func_Callback_TerminalServiceInfo(onFuncCallbackTerminalServiceInfo);
             this.RetailerSettingManager.showAllService(this.TerminalServiceInfoCallBacks);
         }
         private void ButtonServicePayment_Click(object sender, EventArgs e)
@@ -2189,11 +2188,10 @@ namespace SaleSystemDemo
             {
                 return;
             }
-            int value = 1;
             // Convert.ToInt32 turns a null string into 0 and throws FormatException for text that
             // is not a number. The integer is cast to ConnectionMethod without a range check, so
             // any number reaches enableConnectMethod.
-            value = Convert.ToInt32(formChooseConnectionMethod.strConnectionMethod);
+            int value = Convert.ToInt32(formChooseConnectionMethod.strConnectionMethod);
             this.RetailerSettingManager.enableConnectMethod((ConnectionMethod)value);
         }
     }
