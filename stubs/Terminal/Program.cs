@@ -343,7 +343,7 @@ namespace Terminal
             {
                 if (bytes[i] == 0x1B && i + 1 < bytes.Length)
                 {
-                    i += bytes[i + 1] == (byte)'@' ? 1 : 2;
+                    i += bytes[i + 1] == '@' ? 1 : 2;
                 }
                 else
                 {
